@@ -89,12 +89,11 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(System.Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c)); }
-		public T GetComponentInChildren<T>() where T : Component
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
-			T c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform ch in transform.children) { c = ch.gameObject.GetComponentInChildren<T>(); if (c != null) return c; }
-			return null;
+			if (!includeInactive && !activeInHierarchy) return new T[0];
+			return GetComponents<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
 		}
 
 		public void SendMessage(string method) { SendMessage(method, null); }
