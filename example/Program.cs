@@ -87,6 +87,6 @@ public static class Commands
 			Host.Print("score: rank " + s.p_total_lank + ", wins " + s.syouri + ", losses " + s.hai + ", level " + s.pl_level + ", match " + s.max_tensu + ", tutorial " + s.tutorial + ", sound " + (s.sound_sw == 0 ? "on" : "off") + ", points " + s.p_tensu + "-" + s.e_tensu);
 		tt_main m = Object.FindObjectOfType<tt_main>();
 		if (m != null && m.ball_i != null)
-			Host.Print("ball " + m.ball_i.transform.position + ", serve_k " + m.serve_k + ", hit_on " + m.hit_on);
+			Host.Print("ball " + m.ball_i.transform.position + ", serve_k " + m.serve_k + ", hit_on " + m.hit_on + ", master " + m.sarve_master + ", rock " + m.all_rock);
 	}
 }
