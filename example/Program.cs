@@ -9,9 +9,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Scenes.Register();
-		Host.LoadScene("tittle");
-		Host.Frame();
+		Start();
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : System.Console.In;
 		for (string line; (line = input.ReadLine()) != null; )
 		{
@@ -20,6 +18,14 @@ public static class Program
 			if (!Commands.Run(line)) break;
 		}
 		return 0;
+	}
+
+	/// <summary>Registers the scenes and opens the title, as the app's launch does.</summary>
+	public static void Start()
+	{
+		Scenes.Register();
+		Host.LoadScene("tittle");
+		Host.Frame();
 	}
 }
 

@@ -338,7 +338,7 @@ public class ene_mot : MonoBehaviour
 
 				if (tt_main.henkyu_syurui_e == 1 || tt_main.henkyu_syurui_e == 0)
 				{
-					z_pos = tt_main.ez_pos2;
+					z_pos = tt_main.ez_pos1;
 				}
 				else if (tt_main.henkyu_syurui_e == 2)
 				{

@@ -35,7 +35,6 @@ public class hitu_gage : MonoBehaviour {
 		sliderCtrl.fillAmount = 0;
 		if (score.pl_level == 0) {
 			sp_up = 0.1f;
-			sp_up = 1f;
 		} else if (score.pl_level == 1) {
 			sp_up = 0.05f;
 		} else if (score.pl_level == 2) {

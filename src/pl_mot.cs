@@ -1259,11 +1259,11 @@ public class pl_mot : MonoBehaviour
 
                     if (tt_main.hit_pos_c.transform.position.x < -0.48f)
                     {
-                        com_anim.SetBool("fw_l_tooi4", true);
+                        com_anim.SetBool("fw_l_tooi3", true);
                     }
                     else if (tt_main.hit_pos_c.transform.position.x >= 0.48f)
                     {
-                        com_anim.SetBool("fw_r_tooi4", true);
+                        com_anim.SetBool("fw_r_tooi3", true);
                     }
                     else if (tt_main.hit_pos_c.transform.position.x >= -0.48f && tt_main.hit_pos_c.transform.position.x <= 0.48f)
                     {

@@ -254,7 +254,7 @@ public class tt_main : MonoBehaviour {
 		// Opponent rank is derived from the player's rank and the chosen difficulty level, clamped
 		// by per-level thresholds stored on score.
 		if (score.pl_level == 0) {//n3
-			if (score.p_total_lank > score.p_total_lank_e2) {
+			if (score.p_total_lank >= score.p_total_lank_e2) {
 				score.e_total_lank = score.p_total_lank - 1;
 			} else if(score.p_total_lank <= score.p_total_lank_n1) {
 				score.e_total_lank = score.p_total_lank_e2;
