@@ -42,10 +42,12 @@ public static class Commands
 		switch (w[0])
 		{
 			case "click":
-				GameObject g = GameObject.Find(w[1]);
-				if (g == null) Host.Print("no active object named " + w[1]);
-				else g.SendMessage("OnClick");
-				Host.Frame(frame);
+				Host.Frame(frame, () =>
+				{
+					GameObject g = GameObject.Find(w[1]);
+					if (g == null) Host.Print("no active object named " + w[1]);
+					else g.SendMessage("OnClick");
+				});
 				break;
 			case "tap":
 				Press(centre);

@@ -44,3 +44,26 @@ public static class Game
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 	public static string Text(string label) { return GameObject.Find(label).GetComponent<UILabel>().text; }
 }
+
+/// <summary>Plays as a player would: serves with a best-timed flick, returns each ball in the best
+/// band with the given flick, and confirms the tutorial's panels.</summary>
+public static class Player
+{
+	public static string flick = "flick 0 300";
+
+	public static bool Play(Func<bool> until, float seconds = 120, bool returns = true)
+	{
+		return Game.Until(() =>
+		{
+			if (until()) return true;
+			tt_main m = Game.Main;
+			if (m == null) return false;
+			foreach (string b in new[] { "tuto_s_ok", "tuto_s_ok25", "tuto_s_ok2", "tuto_s_ok4" })
+				if (Game.Shown(b)) { Game.Do("click " + b); return until(); }
+			if (m.serve_k == 1 && m.pl_tarn && !m.sarve_master && !m.all_rock && m.finish == 0 && m.ball_i != null) Game.Do("tap");
+			else if (m.serve_k == 2 && m.hit_on == 2) Game.Do(flick);
+			else if (returns && m.serve_k == 3 && m.hit_on == 2 && m.ene_ply_idou == 1 && !m.huri_renzoku && !m.tuto_n && m.finish == 0) Game.Do(flick);
+			return until();
+		}, seconds);
+	}
+}

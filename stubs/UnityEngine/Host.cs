@@ -64,8 +64,9 @@ namespace UnityEngine
 			return g;
 		}
 
-		/// <summary>Runs one frame of dt seconds of real time.</summary>
-		public static void Frame(float dt = 1f / 60f)
+		/// <summary>Runs one frame of dt seconds of real time; input, such as a click, is delivered
+		/// after the new components have started and before Update, as UI events are.</summary>
+		public static void Frame(float dt = 1f / 60f, System.Action input = null)
 		{
 			Input.Next(mouseDown, mousePosition);
 			Time.frameCount++;
@@ -79,6 +80,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in Live())
 					if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; more = true; Call(b, "Start", null); }
 			}
+			if (input != null) Guard(input);
 			fixedAcc += Time.deltaTime;
 			while (fixedAcc >= Time.fixedDeltaTime)
 			{
