@@ -1,7 +1,8 @@
 // The host's part of the scenes: each builder creates the objects that the scripts look up by name
 // and tag, with their components, and fills every inspector field it does not set with a blank
 // placeholder named after the field. Positions follow what the scripts imply: the table top is at
-// height 1.45 so that a ball of radius 0.05 lands on an aim point at height 1.5; the player stands
+// height 1.45 so that a ball of radius 0.05 lands on an aim point at height 1.5, and the net's
+// top stays below the aim rays at that height; the player stands
 // at depth -3.7 to -7, the opponent at 3.7 to 7.
 using System.Collections.Generic;
 using System.Linq;
@@ -153,7 +154,7 @@ public static class Scenes
 		// The table: two halves, the net, the floor and walls behind each side.
 		Box("table_p", 0, 1.4f, -1.4f, 3.2f, 0.1f, 2.8f);
 		Box("table_e", 0, 1.4f, 1.4f, 3.2f, 0.1f, 2.8f);
-		Box("net", 0, 1.55f, 0, 3.6f, 0.2f, 0.04f);
+		Box("net", 0, 1.4f, 0, 3.6f, 0.18f, 0.04f);
 		Box("floor_p", 0, -0.5f, -20, 60, 1, 40, "pl");
 		Box("floor_e", 0, -0.5f, 20, 60, 1, 40, "ene");
 		Box("wall_p", 0, 10, -14, 60, 20, 1, "pl");
@@ -256,9 +257,9 @@ public static class Scenes
 		m.serve_pos_best2 = Obj("serve_pos_best2", p.transform, 0, 2.4f, 0);
 		m.serve_pos2 = Obj("serve_pos2", p.transform, 0, 1.9f, 0);
 		m.serve_all = Obj("serve_all", p.transform, 0, 1.5f, 0);
-		m.kaiten_oya = Obj("kaiten_oya", p.transform, 0, 1.75f, 0);
+		m.kaiten_oya = Obj("kaiten_oya", p.transform, 0, 1.5f, 0);
 		m.kaiten_child = Obj("kaiten_child", m.kaiten_oya.transform, 0, 0, 5.7f);
-		m.kaiten_child3 = Obj("kaiten_child3", m.kaiten_oya.transform, 0, -0.25f, 2.5f);
+		m.kaiten_child3 = Obj("kaiten_child3", m.kaiten_oya.transform, 0, 0, 2.5f);
 		m.atk_pos1 = Obj("atk_pos1", p.transform, 0, 2, 2.0f);
 		m.atk_pos2 = Obj("atk_pos2", p.transform, 0, 2, 1.2f);
 		m.atk_pos3 = Obj("atk_pos3", p.transform, 0, 2, 0.4f);
