@@ -80,14 +80,18 @@ public static class Player
 public static class Match
 {
 	/// <summary>From the title to a match on the given level button, ready for the first serve.</summary>
-	public static tt_main Start(string button = "easy", string prefs = null)
+	public static tt_main Start(string button = "easy", string prefs = null, string length = null)
 	{
 		Game.Launch(prefs);
 		Game.Score.tittle_rock_vh = true;
+		if (length != null) Game.Do("click " + length);
 		Game.Do("click " + button);
-		Assert.True(Game.Until(() => Game.Main != null && Game.Main.ball_i != null && Game.Main.ball_i.name == "ball(Clone)" && !Game.Main.sarve_master && !Game.Main.all_rock, 15));
+		Assert.True(Game.Until(() => Ready && !Game.Main.sarve_master && !Game.Main.all_rock, 15));
 		return Game.Main;
 	}
+
+	/// <summary>The match scene has started and its first ball is out.</summary>
+	public static bool Ready { get { return Game.Main != null && Game.Main.ball_i != null && Game.Main.ball_i.name == "ball(Clone)"; } }
 
 	public static pl_mot Me { get { return UnityEngine.Object.FindObjectOfType<pl_mot>(); } }
 	public static ene_mot Opponent { get { return UnityEngine.Object.FindObjectOfType<ene_mot>(); } }
