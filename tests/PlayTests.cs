@@ -69,7 +69,7 @@ public class PlayTests
 		tt_main m = Match.Start();
 		Assert.Contains(Object.FindObjectOfType<pl_mot2>().syatu.GetComponent<Renderer>().material.name, Enumerable.Range(1, 10).Select(i => "syatu_m" + i));
 		Camera view = GameObject.Find("viewport").GetComponent<Camera>();
-		Assert.Equal(6 / (10 * 16f / 9), view.rect.width, 3);
+		Assert.InRange(view.rect.width, 0.337f, 0.338f);
 		Assert.Equal(0.3f, view.orthographicSize, 3);
 		Match.Serve(2);
 		Assert.True(Game.Shown("hit_eff1(Clone)"));
