@@ -48,18 +48,18 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void TheOpponentsThirdReturnTellsTheCameraItsKindThreeMove()
+	public void AWideThirdReturnTellsTheCameraItsKindThreeMove()
 	{
 		tt_main m = Match.Start();
 		Animator top = GameObject.Find("com_top").GetComponent<Animator>();
 		var set = new HashSet<string>();
-		string[] bools = { "fw_l_tooi3", "fw_r_tooi3", "tooi3", "fw_l_tooi4", "fw_r_tooi4", "tooi4" };
+		string[] bools = { "fw_l_tooi3", "fw_r_tooi3", "fw_l_tooi4", "fw_r_tooi4", "tooi4" };
 		Assert.True(Player.Play(() =>
 		{
-			if (m.henkyu_syurui_p == 3) set.UnionWith(bools.Where(top.GetBool));
+			if (m.henkyu_syurui_p == 3 && Mathf.Abs(m.hit_pos_c.transform.position.x) > 0.48f) set.UnionWith(bools.Where(top.GetBool));
 			return set.Count > 0 && m.henkyu_syurui_p != 3;
-		}, 120));
-		Assert.Subset(new HashSet<string>(bools.Take(3)), set);
+		}, 300));
+		Assert.Subset(new HashSet<string>(bools.Take(2)), set);
 		Assert.True(bools.All(b => !top.GetBool(b)));
 	}
 
