@@ -1,9 +1,9 @@
 // The host's part of the scenes: each builder creates the objects that the scripts look up by name
 // and tag, with their components, and fills every inspector field it does not set with a blank
 // placeholder named after the field. Positions follow what the scripts imply: the table top is at
-// height 1.45 so that a ball of radius 0.05 lands on an aim point at height 1.5, and the net's
-// top stays below the aim rays at that height; the player stands
-// at depth -3.7 to -7, the opponent at 3.7 to 7.
+// height 1.45 so that a ball of radius 0.05 lands on an aim point at height 1.5, the net's top
+// stays below the aim rays at that height, the player stands at depth -3.7 to -7 and the opponent
+// at 3.7 to 7.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +33,7 @@ public static class Scenes
 	}
 	static T Add<T>(GameObject g) where T : Component { return g.AddComponent<T>(); }
 	static T Add<T>(string name, Transform parent = null) where T : Component { return Obj(name, parent).AddComponent<T>(); }
-	static UILabel Label(string name, string text = "") { UILabel l = Add<UILabel>(name); l.text = text; return l; }
+	static UILabel Label(string name) { return Add<UILabel>(name); }
 	static Animator Anim(string name, Transform parent = null) { return Add<Animator>(name, parent); }
 
 	static GameObject Sound(string name)

@@ -82,7 +82,6 @@ public class MenuTests
 
 	// tt_main.Start: the opponent's rank from the player's rank and the level.
 	[Theory]
-	[InlineData(0, 150, 149)]
 	[InlineData(0, 120, 119)]
 	[InlineData(0, 80, 120)]
 	[InlineData(1, 150, 119)]

@@ -37,10 +37,10 @@ public class ScoringTests
 		m.finish = winner;
 		m.finish_f();
 		m.CancelInvoke();
-		m.SendMessage("finish_f2");
+		m.gameObject.SendMessage("finish_f2");
 		string shown = Game.Shown("game_set_ui") ? "set" : Game.Shown("match_ui") ? "match" : Game.Shown("deuce") ? "deuce" : "";
 		m.CancelInvoke("finish_f3");
-		m.SendMessage("matchi_f2");
+		m.gameObject.SendMessage("matchi_f2");
 		return shown;
 	}
 
@@ -97,7 +97,7 @@ public class ScoringTests
 			int before = Host.lines.Count;
 			if (game == 1) Game.Do("click easy"); else Game.Do("click next");
 			Assert.True(Game.Until(() => Match.Ready, 10));
-			Game.Main.SendMessage("game_set", false);
+			Game.Main.gameObject.SendMessage("game_set", false);
 			Game.Do("wait 3.2");
 			Assert.Equal("result", Host.scene);
 			ads.Add(string.Join("", Host.lines.Skip(before).Where(l => l.Contains("interstitial shown")).Select(l => l.Split(':')[0])));

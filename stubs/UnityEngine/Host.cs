@@ -406,8 +406,6 @@ namespace UnityEngine
 		{
 			File.WriteAllLines(Path, Values.Select(kv => kv.Key + "\t" + System.Uri.EscapeDataString(kv.Value)));
 		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static int GetInt(string key, int def = 0) { int v; return Values.ContainsKey(key) && int.TryParse(Values[key], out v) ? v : def; }
 		public static void SetInt(string key, int v) { Values[key] = v.ToString(); }
 		public static string GetString(string key, string def = "") { return Values.ContainsKey(key) ? Values[key] : def; }
@@ -417,7 +415,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public class AsyncOperation : YieldInstruction { public bool isDone; }
+	public class AsyncOperation : YieldInstruction { }
 
 	/// <summary>The named scene is built at the end of the frame; every object not kept by
 	/// DontDestroyOnLoad is destroyed first. The host registers a builder for each name.</summary>

@@ -21,9 +21,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		float endsAt = -1;
 		public bool isPlaying { get { return Time.unscaledTime < endsAt; } }
-		public void Play() { PlayOneShot(clip); }
 		public void PlayOneShot(AudioClip c) { endsAt = Time.unscaledTime + (c == null ? 0 : c.length); }
-		public void Stop() { endsAt = -1; }
 	}
 
 	/// <summary>Plays for its duration from the moment it comes alive.</summary>
@@ -33,7 +31,6 @@ namespace UnityEngine
 		float endsAt = -1;
 		public bool isPlaying { get { return Time.time < endsAt; } }
 		public void Play() { endsAt = Time.time + duration; }
-		public void Stop() { endsAt = -1; }
 	}
 
 	/// <summary>Keeps its bools and the last state played. A host may add animation events: when a

@@ -111,7 +111,6 @@ namespace UnityEngine
 		{
 			return Host.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
-		public bool CompareTag(string t) { return tag == t; }
 	}
 
 	public class Component : Object
@@ -122,7 +121,6 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public void SendMessage(string method, object arg = null) { go.SendMessage(method, arg); }
 		internal virtual Component Clone() { return (Component)MemberwiseClone(); }
 	}
 
@@ -149,7 +147,6 @@ namespace UnityEngine
 		public void Invoke(string method, float time) { invokes.Add(new KeyValuePair<string, float>(method, Time.time + time)); }
 		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.Key == method); }
 		public void CancelInvoke() { invokes.Clear(); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.Key == method); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine { routine = routine };
@@ -157,7 +154,6 @@ namespace UnityEngine
 			Host.Step(this, c);
 			return c;
 		}
-		public void StopAllCoroutines() { coroutines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -176,7 +172,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform par;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -187,10 +183,6 @@ namespace UnityEngine
 		public new Transform transform { get { return this; } }
 		public Transform parent { get { return par; } set { SetParent(value); } }
 		public Transform root { get { return par == null ? this : par.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
 
 		/// <summary>Keeps the world position, as Unity's SetParent does by default.</summary>
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -215,9 +207,6 @@ namespace UnityEngine
 			get { return par == null ? localRotation : par.rotation * localRotation; }
 			set { localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -240,7 +229,4 @@ namespace UnityEngine
 
 	[System.AttributeUsage(System.AttributeTargets.Class)]
 	public class AddComponentMenu : System.Attribute { public AddComponentMenu(string menu) { } }
-
-	[System.AttributeUsage(System.AttributeTargets.Field)]
-	public class SerializeField : System.Attribute { }
 }

@@ -210,7 +210,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; private set; }
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 		internal Collision(Collider other) { collider = other; }
 	}
 }
