@@ -178,7 +178,7 @@ public static class Scenes
 		tt.on_table_col = aim;
 		tt.col_h1_pl = kabe_p;
 		tt.col_h1_ene = kabe_e;
-		tt.match = Anim("match_ui").gameObject;
+		tt.match = Anim("match").gameObject;
 		tt.match.SetActive(false);
 		tt.deuce = Anim("deuce").gameObject;
 		tt.deuce.SetActive(false);

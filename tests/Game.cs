@@ -12,7 +12,7 @@ public static class Game
 	/// random seed and the system language.</summary>
 	public static string Launch(string prefs = null, string language = "Japanese", int seed = 7)
 	{
-		prefs = prefs ?? Path.Combine(Path.GetTempPath(), "tt-prefs-" + Guid.NewGuid().ToString("N"));
+		prefs = prefs ?? Path.Combine(AppContext.BaseDirectory, "prefs-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_PREFS", prefs);
 		Environment.SetEnvironmentVariable("UNITY_SEED", seed.ToString());
 		Environment.SetEnvironmentVariable("UNITY_LANGUAGE", language);

@@ -38,7 +38,7 @@ public class ScoringTests
 		m.finish_f();
 		m.CancelInvoke();
 		m.gameObject.SendMessage("finish_f2");
-		string shown = Game.Shown("game_set_ui") ? "set" : Game.Shown("match_ui") ? "match" : Game.Shown("deuce") ? "deuce" : "";
+		string shown = Game.Shown("game_set_ui") ? "set" : Game.Shown("match") ? "match" : Game.Shown("deuce") ? "deuce" : "";
 		m.CancelInvoke("finish_f3");
 		m.gameObject.SendMessage("matchi_f2");
 		return shown;
