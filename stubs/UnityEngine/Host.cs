@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static string pendingScene;
 		static bool building;
-		internal static float fixedAcc;
+		static float fixedAcc;
 		internal static event System.Action reset;
 
 		/// <summary>Everything printed: Debug output, opened addresses, ads and notifications.</summary>
