@@ -46,7 +46,8 @@ public static class Game
 }
 
 /// <summary>Plays as a player would: serves with a best-timed flick, returns each ball in the best
-/// band with the given flick, and confirms the tutorial's panels.</summary>
+/// band with a flick aimed at the table's middle (or the given flick), and confirms the tutorial's
+/// panels.</summary>
 public static class Player
 {
 	public static string flick;
@@ -113,10 +114,6 @@ public static class Match
 		return true;
 	}
 
-	public static object Get(object o, string field)
-	{
-		return o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
-	}
 	public static void Set(object o, string field, object value)
 	{
 		o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(o, value);

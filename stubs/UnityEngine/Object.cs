@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -33,7 +32,6 @@ namespace UnityEngine
 			return (T)(Object)clone.GetComponent(original.GetType());
 		}
 		public static void Destroy(Object o) { Host.Destroy(o); }
-		public static void Destroy(Object o, float t) { Host.After(t, () => Host.Destroy(o)); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;

@@ -15,7 +15,7 @@ namespace UnityEngine
 		/// <summary>Share of the speed into a surface that a bounce keeps.</summary>
 		public static float bounce = 0.8f;
 
-		static IEnumerable<Collider> Active()
+		static List<Collider> Active()
 		{
 			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
 		}
@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			List<Collider> all = Active().ToList();
+			List<Collider> all = Active();
 			foreach (Rigidbody rb in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
 			{
 				if (rb.isKinematic || rb.destroyed) continue;
