@@ -74,7 +74,6 @@ public static class Scenes
 					v = Regex.IsMatch(n, "(^|_)se\\d*$|^sound\\d$|huri") ? Sound(n) : Regex.IsMatch(n, "^hit_eff\\d$") ? Effect(n) : Obj(n, null, 0, 0, 0, null, false);
 				else if (f.FieldType == typeof(UILabel)) v = Label(n);
 				else if (f.FieldType == typeof(Animator)) v = Anim(n);
-				else if (f.FieldType == typeof(Camera)) v = Add<Camera>(Obj(n, null, 0, 0, 0, null, false));
 				else if (f.FieldType == typeof(Material)) v = new Material(n);
 				else if (f.FieldType == typeof(Material[])) v = Enumerable.Range(1, 10).Select(i => new Material(n + i)).ToArray();
 				else if (f.FieldType == typeof(UILabel[])) v = Enumerable.Range(1, 9).Select(i => Label(n + i)).ToArray();
@@ -284,7 +283,7 @@ public static class Scenes
 		Add<Renderer>(look.syatu);
 		Add<Renderer>(look.pantu);
 		look.pantu_m = Enumerable.Range(1, 5).Select(i => new Material("pantu_m" + i)).ToArray();
-		m.s_pos = Obj("s_pos", e.transform, 0.4f, 2.0f, 0.2f);
+		m.s_pos = Obj("s_pos", e.transform, 0.4f, 2.0f, -0.5f);
 		m.atk_pos = Obj("atk_pos", e.transform, 0, 2.0f, -0.9f);
 		m.ene_sp_p = Obj("ene_sp_p", e.transform, 0, 3, 0);
 		m.ene_sp = Gauge("ene_sp");

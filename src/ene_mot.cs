@@ -710,8 +710,6 @@ public class ene_mot : MonoBehaviour
 				tt_main.ball_eff_n();
 				sp_gage = sp_gage + sp_gage_hiritu;
 				sliderCtrl.sliderValue = sp_gage;
-				float f = sp_gage * 100;
-				sp_ui.sp_label.text = f.ToString("f0");
 				// Overshoot is clamped to 1 so the label reads 100 and the equality check above
 				// can match on the next return.
 				if (sp_gage >= 1f)
@@ -723,6 +721,8 @@ public class ene_mot : MonoBehaviour
 					sp_ui.tamaru_d.SetActive(false);
 					sp_ui.sp_labelg.SetActive(false);
 				}
+				float f = sp_gage * 100;
+				sp_ui.sp_label.text = f.ToString("f0");
 			}
 		}
 

@@ -739,11 +739,11 @@ public class tt_main : MonoBehaviour {
 	}
 	public void sp_tensu_up(float spup) {
 		sp_tensu_top.SetActive (true);
-		sp_tensu.text = spup + "";
+		sp_tensu.text = spup.ToString("f0");
 	}
 	public void sp_tensu_up_best(float spup) {
 		sp_tensu_top_b.SetActive (true);
-		sp_tensu_b.text = spup + "";
+		sp_tensu_b.text = spup.ToString("f0");
 	}
 	public void best_max_t() {
 		best_max.SetActive (true);

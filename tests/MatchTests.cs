@@ -5,14 +5,15 @@ using Xunit;
 public class MatchTests
 {
 	[Theory]
-	[InlineData(1, "hayai")]
-	[InlineData(2, "best")]
-	[InlineData(3, "osoi")]
-	public void AServeFlickIsGradedByTheFallingBallsHeight(int band, string shown)
+	[InlineData(1, "hayai", "sp_tensu", "15")]
+	[InlineData(2, "best", "sp_tensu_b", "25")]
+	[InlineData(3, "osoi", "sp_tensu", "15")]
+	public void AServeFlickIsGradedByTheFallingBallsHeight(int band, string shown, string popup, string points)
 	{
 		tt_main m = Match.Start();
 		Match.Serve(band);
 		Assert.True(Game.Shown(shown));
+		Assert.Equal(points, Game.Text(popup));
 		Assert.Equal(3, m.serve_k);
 		Assert.True(Game.Until(() => m.ene_ply_idou == 1, 3));
 		Assert.Empty(Host.errors);
@@ -111,6 +112,27 @@ public class MatchTests
 		Assert.Equal(label, gauge.text);
 		Assert.True(Game.Until(() => m.finish != 0, 10));
 		Assert.True(Game.Until(() => gauge.text == "0" && Match.Me.sp_gage == 0, 4));
+	}
+
+	[Fact]
+	public void TheOpponentsServeRaisesItsGaugeByOneStep()
+	{
+		tt_main m = Match.Start();
+		Assert.True(Player.Play(() => m.ene_tarn, 120));
+		UILabel gauge = GameObject.Find("ene_sp(Clone)").GetComponent<sp_ui>().sp_label;
+		int most = 0;
+		Assert.True(Player.Play(() => { most = System.Math.Max(most, int.Parse(gauge.text)); return m.pl_tarn; }, 120, false));
+		Assert.Equal(15, most);
+	}
+
+	[Fact]
+	public void AnOvershootingOpponentGaugeReads100()
+	{
+		tt_main m = Match.Start();
+		Match.Serve(2);
+		Match.Set(Match.Opponent, "sp_gage", 0.95f);
+		Assert.True(Game.Until(() => m.ene_ply_idou == 1, 3));
+		Assert.Equal("100", GameObject.Find("ene_sp(Clone)").GetComponent<sp_ui>().sp_label.text);
 	}
 
 	/// <summary>Fills the player's gauge with best hits, then flicks in the best band.</summary>

@@ -69,7 +69,12 @@ public class PlayTests
 		tt_main m = Match.Start();
 		Assert.Contains(Object.FindObjectOfType<pl_mot2>().syatu.GetComponent<Renderer>().material.name, Enumerable.Range(1, 10).Select(i => "syatu_m" + i));
 		Camera view = GameObject.Find("viewport").GetComponent<Camera>();
-		Assert.InRange(view.rect.width, 0.337f, 0.338f);
+		Vector3 tl = Camera.main.WorldToScreenPoint(GameObject.Find("view_tl").transform.position);
+		Vector3 br = Camera.main.WorldToScreenPoint(GameObject.Find("view_br").transform.position);
+		Assert.Equal(tl.x / Screen.width, view.rect.x, 3);
+		Assert.Equal(br.y / Screen.height, view.rect.y, 3);
+		Assert.Equal((br.x - tl.x) / Screen.width, view.rect.width, 3);
+		Assert.Equal((tl.y - br.y) / Screen.height, view.rect.height, 3);
 		Assert.Equal(0.3f, view.orthographicSize, 3);
 		Match.Serve(2);
 		Assert.True(Game.Shown("hit_eff1(Clone)"));
