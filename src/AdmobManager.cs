@@ -40,6 +40,7 @@ public string android_Interstitial;
 			.AddTestDevice("SIMULATOR")             // Simulatorでのテスト
 			.AddTestDevice("自分のiPhoneのUDID")    // PCに繋げたデバイスでのテスト
 			.Build();
+		bannerView1.LoadAd(request);
 		bannerView2.LoadAd(request);
 	}
 	

@@ -132,16 +132,17 @@ public class ball_s : MonoBehaviour {
 	void OnCollisionStay(Collision collision){
 		if(this.tt_main.net_on){
 			if(!tensu){
-				tensu = true;
 
 				// After a net touch, sustained contact ends the rally. The player's side is
 				// checked before the enemy's.
 				if(this.tt_main.ball_p_state >= 1  && !this.tt_main.stay){
+						tensu = true;
 						this.tt_main.stay = true;
 						this.tt_main.finish = 1;
 						this.tt_main.finish_f0();
 					}
 				else if(this.tt_main.ball_e_state >= 1 && !this.tt_main.stay){
+						tensu = true;
 						this.tt_main.stay = true;
 						this.tt_main.finish = 2;
 						this.tt_main.finish_f0();

@@ -381,8 +381,6 @@ public class ene_mot : MonoBehaviour
 					if (move_mot_on == false)
 					{
 						move_mot_on = true;
-						// A draw exactly equal to f_or_b_hiritu (50) plays no step animation,
-						// although the move flag is still set.
 						f_or_b = Random.Range(1, 100);
 
 						// old_henkyu_syurui holds the last nonzero return kind, so the step
@@ -396,7 +394,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l2b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l2n", "step_sss");
 								}
@@ -408,7 +406,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l4b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l4n", "step_sss");
 								}
@@ -423,7 +421,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l32b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l32n", "step_sss");
 								}
@@ -435,7 +433,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l2b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l2n", "step_sss");
 								}
@@ -447,7 +445,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l4b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l4n", "step_sss");
 								}
@@ -462,7 +460,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l3b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l3n", "step_sss");
 								}
@@ -474,7 +472,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l2b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l2n", "step_sss");
 								}
@@ -486,7 +484,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l4b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l4n", "step_sss");
 								}
@@ -494,14 +492,14 @@ public class ene_mot : MonoBehaviour
 						}
 						else if (old_henkyu_syurui == 4)
 						{
-							if (tt_main.henkyu_syurui_e == 1 || tt_main.henkyu_syurui_e == 2 || tt_main.henkyu_syurui_e == 3)
+							if (tt_main.henkyu_syurui_e == 0 || tt_main.henkyu_syurui_e == 1 || tt_main.henkyu_syurui_e == 2 || tt_main.henkyu_syurui_e == 3)
 							{
 								if (f_or_b < f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 4, "step_l3b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l3n", "step_sss");
 								}
@@ -513,7 +511,7 @@ public class ene_mot : MonoBehaviour
 									mot_hikaku(my_position, e_move_position, 4, "step_l2b", "step_sss_b");
 									back_on = true;
 								}
-								else if (f_or_b > f_or_b_hiritu)
+								else if (f_or_b >= f_or_b_hiritu)
 								{
 									mot_hikaku(my_position, e_move_position, 2, "step_l2n", "step_sss");
 								}

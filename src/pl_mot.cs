@@ -1332,7 +1332,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l2b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if(f_or_b > f_or_b_hiritu)
+                            else if(f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l2n", "step_sss");
                             }
@@ -1348,7 +1348,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l4b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l4n", "step_sss");
                             }
@@ -1367,7 +1367,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l32b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l32n", "step_sss");
                             }
@@ -1383,7 +1383,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l2b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l2n", "step_sss");
                             }
@@ -1399,7 +1399,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l4b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l4n", "step_sss");
                             }
@@ -1418,7 +1418,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l3b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l3n", "step_sss");
                             }
@@ -1434,7 +1434,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l2b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l2n", "step_sss");
                             }
@@ -1450,7 +1450,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l4b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l4n", "step_sss");
                             }
@@ -1469,7 +1469,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l3b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l3n", "step_sss");
                             }
@@ -1485,7 +1485,7 @@ public class pl_mot : MonoBehaviour
                                 mot_hikaku(bo_x, pl_x, 4, "step_l2b", "step_sss_b");
                                 back_on = true;
                             }
-                            else if (f_or_b > f_or_b_hiritu)
+                            else if (f_or_b >= f_or_b_hiritu)
                             {
                                 mot_hikaku(bo_x, pl_x, 2, "step_l2n", "step_sss");
                             }

@@ -791,14 +791,13 @@ public class tt_main : MonoBehaviour {
 		b = h1.transform.position;
 		kyori = h1.transform.position.y - h0.transform.position.y;
 		kyori_s0 = h0.transform.position.y;
-		// kyori_s1..s6 hold multiples of one sixth of the height difference and do not include
-		// h0's own height.
-		kyori_s1 = kyori/6;
-		kyori_s2 = kyori_s1*2;
-		kyori_s3 = kyori_s1*3;
-		kyori_s4 = kyori_s1*4;
-		kyori_s5 = kyori_s1*5;
-		kyori_s6 = kyori_s1*6;
+		// kyori_s1..s6 step up from h0's height by one sixth of the height difference.
+		kyori_s1 = kyori_s0 + kyori/6;
+		kyori_s2 = kyori_s0 + kyori/6*2;
+		kyori_s3 = kyori_s0 + kyori/6*3;
+		kyori_s4 = kyori_s0 + kyori/6*4;
+		kyori_s5 = kyori_s0 + kyori/6*5;
+		kyori_s6 = kyori_s0 + kyori/6*6;
 		kyori_s7 = h1.transform.position.y;
 	}
 	public float power_b (float strong,float z_pos,int ep) {

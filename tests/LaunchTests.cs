@@ -14,7 +14,8 @@ public class LaunchTests
 		Assert.Equal(0, PlayerPrefs.GetInt("syouri"));
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Contains("applovin: started", Host.lines);
-		Assert.Contains(Host.lines, l => l.StartsWith("ad: blank banner"));
+		Assert.Contains(Host.lines, l => l.StartsWith("ad: blank banner at the top"));
+		Assert.Contains(Host.lines, l => l.StartsWith("ad: blank banner at the bottom"));
 		Assert.Contains("notifications cancelled", Host.lines);
 		PlayerPrefs.SetInt("p_total_lank", 42);
 		PlayerPrefs.SetInt("hai", 3);

@@ -20,6 +20,17 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void AReturnAboveARaisedLowerHeightMarkerStillCrossesTheNet()
+	{
+		tt_main m = Match.Start();
+		m.h0.transform.position = new Vector3(0, 1.4f, 0);
+		m.gameObject.SendMessage("takasa_pow");
+		Match.Serve(2);
+		Assert.True(Match.Return(2));
+		Assert.True(Game.Until(() => m.ball_i.transform.position.z > 0, 2));
+	}
+
+	[Fact]
 	public void ABallThatFallsTooFarFailsTheServeAndResetsIt()
 	{
 		tt_main m = Match.Start();

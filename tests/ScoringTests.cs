@@ -69,6 +69,7 @@ public class ScoringTests
 	[InlineData(1.5f, 2.0f, 1.5f, 0f, 2)]    // two bounces on the opponent's half: the player's point
 	[InlineData(3.0f, 2.0f, 4.0f, 0f, 1)]    // out, without a bounce: the opponent's point
 	[InlineData(0.0f, 1.52f, -0.3f, 5f, 1)]  // into the net and back on the player's half: the opponent's point
+	[InlineData(0.0f, 1.56f, 0.03f, 0f, 2)]  // rests on the net, then rolls onto the opponent's half: the player's point
 	public void BouncesOutAndNetDecideThePoint(float x, float y, float z, float speed, int finish)
 	{
 		tt_main m = Match.Start();
