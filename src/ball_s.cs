@@ -27,7 +27,7 @@ public class ball_s : MonoBehaviour {
 	/// Each hit spawns its own sound object so overlapping hits can all play.
 	/// </summary>
 	void hit_s(){
-		se_i = (GameObject)Instantiate(hit_se);
+		se_i = Instantiate(hit_se);
 	}
 
 

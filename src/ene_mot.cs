@@ -136,7 +136,7 @@ public class ene_mot : MonoBehaviour
 
 	void sp_s(GameObject se)
 	{
-		se_i = Instantiate(se) as GameObject;
+		se_i = Instantiate(se);
 	}
 
 	public void tuto_hiritu()
@@ -652,7 +652,7 @@ public class ene_mot : MonoBehaviour
 
 	void eff_h(GameObject hit_eff, GameObject eff_pos)
 	{
-		hit_eff_i = Instantiate(hit_eff) as GameObject;
+		hit_eff_i = Instantiate(hit_eff);
 		hit_eff_i.transform.position = eff_pos.transform.position;
 	}
 

@@ -72,11 +72,11 @@ public class localmove : MonoBehaviour {
 		// the third (9 values).
 		int mm = Random.Range (0, 30);
 		if(0<=mm&&10>=mm){
-			move_se_i = Instantiate (move_se1) as GameObject;
+			move_se_i = Instantiate (move_se1);
 		}else if(10<mm&&20>=mm){
-		move_se_i = Instantiate (move_se2) as GameObject;
+		move_se_i = Instantiate (move_se2);
 		}else if(20<mm&&30>=mm){
-		move_se_i = Instantiate (move_se3) as GameObject;
+		move_se_i = Instantiate (move_se3);
 		}
 
 

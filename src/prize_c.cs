@@ -23,7 +23,7 @@ public class prize_c : MonoBehaviour {
     void open_s()
     {
         // Each pick spawns a new sound object, and this script never destroys it.
-        se_i = Instantiate(open_se) as GameObject;
+        se_i = Instantiate(open_se);
     }
 
     void Update () {

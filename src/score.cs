@@ -100,7 +100,7 @@ public class score : SingletonMonoBehaviour<score> {
     private string me_e = "Let's experience the Super Rally";
     private string me_e2 = "Let's aim at the world rank top";
 
-	Assets.SimpleAndroidNotifications.NotificationExample NotificationExample;
+	NotificationExample NotificationExample;
 
     bool gengo;
 	
@@ -114,7 +114,7 @@ public class score : SingletonMonoBehaviour<score> {
 		// defaults.
 		ones = PlayerPrefs.GetInt ("ones");
 
-        NotificationExample = GetComponent<Assets.SimpleAndroidNotifications.NotificationExample>();
+        NotificationExample = GetComponent<NotificationExample>();
 
         // Reminders only matter while the app is away. They are cancelled on launch and
         // rescheduled on pause.
@@ -288,7 +288,7 @@ public class score : SingletonMonoBehaviour<score> {
             NotificationExample.ScheduleCustom2();
 		} else {
 			
-			NotificationExample = GetComponent<Assets.SimpleAndroidNotifications.NotificationExample>();
+			NotificationExample = GetComponent<NotificationExample>();
 			
 			NotificationExample.CancelAll();
 		}
