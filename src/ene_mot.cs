@@ -820,7 +820,7 @@ public class ene_mot : MonoBehaviour
 		Vector3 end = new Vector3(tt_main.hit_pos_c.transform.position.x, 4, tt_main.hit_pos_c.transform.position.z);
 		Vector3 dir = end - start;
 
-		Ray ray = new Ray(new Vector3(transform.position.x, 4, transform.position.z), dir);
+		Ray ray = new Ray(start, dir);
 		RaycastHit hit;
 
 		int range = 100;

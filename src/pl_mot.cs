@@ -747,13 +747,9 @@ public class pl_mot : MonoBehaviour
         directionX = touchEndPos.x - touchStartPos.x;
         directionY = touchEndPos.y - touchStartPos.y;
 
-        float r = directionX;
-        float s = directionY;
-
-
         // Atan2(x, y) measures the angle from straight up, positive to the right. For example, a
         // 45° right flick gives 45, which turns kaiten_oya 18° (45 × 0.4).
-        radian = Mathf.Atan2(r, s) * Mathf.Rad2Deg;
+        radian = Mathf.Atan2(directionX, directionY) * Mathf.Rad2Deg;
 
         if (tt_main.hit_ball == 0 || tt_main.hit_ball == 1)
         {
@@ -1002,8 +998,7 @@ public class pl_mot : MonoBehaviour
             atk_ran = 40;
             sp_gage = 0;
             sliderCtrl.sliderValue = sp_gage;
-            int spgin = 0;
-            sp_ui.sp_label.text = spgin.ToString("f0");
+            sp_ui.sp_label.text = "0";
             sp_ui.tamaru.SetActive(false);
             sp_ui.tamaru_d.SetActive(true);
             sp_ui.sp_labelg.SetActive(true);

@@ -460,37 +460,27 @@ public class tt_main : MonoBehaviour {
 		//match
 		if (p_score > e_score) {
 			if (p_score < max_tensu) {
-				int a;
-				a = max_tensu - p_score;
-				if (a == 1) {
+				if (max_tensu - p_score == 1) {
 					matchi_f ();
 				}
 			} else if (p_score >= max_tensu) {
-				int a;
-				a = p_score - e_score;
-				if (a == 1) {
+				if (p_score - e_score == 1) {
 					matchi_f ();
 				}
 			}
 		} else if (p_score < e_score) {
 			if (e_score < max_tensu) {
-				int a;
-				a = max_tensu - e_score;
-				if (a == 1) {
+				if (max_tensu - e_score == 1) {
 					matchi_f ();
 				}
 			} else if (e_score >= max_tensu) {
-				int a;
-				a = e_score - p_score;
-				if (a == 1) {
+				if (e_score - p_score == 1) {
 					matchi_f ();
 				}
 			}
 		} else if (p_score == e_score) {
-			int a;
-			a = max_tensu - 1;
 			print ("koko0");
-			if (p_score >= a) {
+			if (p_score >= max_tensu - 1) {
 				print ("koko1");
 				deuce_f ();
 			}
@@ -785,10 +775,6 @@ public class tt_main : MonoBehaviour {
 	}
 	//pow
 	void takasa_pow () {
-		Vector3 a;
-		Vector3 b;
-		a = h0.transform.position;
-		b = h1.transform.position;
 		kyori = h1.transform.position.y - h0.transform.position.y;
 		kyori_s0 = h0.transform.position.y;
 		// kyori_s1..s6 step up from h0's height by one sixth of the height difference.
