@@ -120,8 +120,8 @@ public class ene_mot : MonoBehaviour
 		}
 		sp_gage = 0;
 		sliderCtrl.sliderValue = sp_gage;
-		float f = sp_gage * 100;
-		sp_ui.sp_label.text = f.ToString("f0");
+		float sp_g = sp_gage * 100;
+		sp_ui.sp_label.text = sp_g.ToString("f0");
 	}
 
 	/// <summary>
@@ -166,8 +166,8 @@ public class ene_mot : MonoBehaviour
 		localmove.reset();
 		sp_gage = 0;
 		sliderCtrl.sliderValue = sp_gage;
-		float f = sp_gage * 100;
-		sp_ui.sp_label.text = f.ToString("f0");
+		float sp_g = sp_gage * 100;
+		sp_ui.sp_label.text = sp_g.ToString("f0");
 		sp_ui.tamaru.SetActive(false);
 		sp_ui.tamaru_d.SetActive(true);
 		sp_ui.sp_labelg.SetActive(true);
@@ -185,8 +185,8 @@ public class ene_mot : MonoBehaviour
 	{
 		sp_gage = 0;
 		sliderCtrl.sliderValue = sp_gage;
-		float f = sp_gage * 100;
-		sp_ui.sp_label.text = f.ToString("f0");
+		float sp_g = sp_gage * 100;
+		sp_ui.sp_label.text = sp_g.ToString("f0");
 		sp_ui.tamaru.SetActive(false);
 		sp_ui.tamaru_d.SetActive(true);
 		sp_ui.sp_labelg.SetActive(true);
@@ -719,8 +719,8 @@ public class ene_mot : MonoBehaviour
 					sp_ui.tamaru_d.SetActive(false);
 					sp_ui.sp_labelg.SetActive(false);
 				}
-				float f = sp_gage * 100;
-				sp_ui.sp_label.text = f.ToString("f0");
+				float sp_g = sp_gage * 100;
+				sp_ui.sp_label.text = sp_g.ToString("f0");
 			}
 		}
 

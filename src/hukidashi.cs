@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class hukidashi : MonoBehaviour {
-	GameObject kurage_target;
+	GameObject ball_target;
 
 	Camera camera;
 	private RectTransform canvasRectTfm;
@@ -32,13 +32,13 @@ public class hukidashi : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (kurage_target != null) {
-			Vector3 pos = camera.WorldToScreenPoint (kurage_target.transform.position);
+		if (ball_target != null) {
+			Vector3 pos = camera.WorldToScreenPoint (ball_target.transform.position);
 			// Converts to coordinates centred on the screen; on a 1920x1080 screen, point 960,540
 			// becomes 0,0.
 			transform.localPosition = new Vector3 (pos.x - Screen.width / 2, pos.y - Screen.height / 2, 0);
 		} else {
-			kurage_target = serchTag ("ball");
+			ball_target = serchTag ("ball");
 		}
 
 		// Mode 1 scales by 5.6 and mode 3 by 2 per unit of timming_kyori. Green rises by 0.4 per

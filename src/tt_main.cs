@@ -320,8 +320,8 @@ public class tt_main : MonoBehaviour {
 			score.sound = 0;
 		}
 	}
-	void ep_trurn_u(int aa) {
-		if (aa == 0) {
+	void ep_trurn_u(int tarn) {
+		if (tarn == 0) {
 			p_tarn_ui_b.SetActive (false);
 			p_tarn_ui_r.SetActive (true);
 			e_tarn_ui_b.SetActive (true);
