@@ -126,9 +126,9 @@ public class score : SingletonMonoBehaviour<score> {
 			
 			PlayerPrefs.SetInt ("ones",1);
 			
-			PlayerPrefs.SetInt ("p_total_lank",150);
+			PlayerPrefs.SetInt ("p_total_lank",p_total_lank_e1);
 			
-			p_total_lank = 150;
+			p_total_lank = p_total_lank_e1;
 
             // The first shirt starts at 2, while milestone unlocks set the others to 1.
             syatu01 = 2;
