@@ -385,7 +385,7 @@ public class pl_mot : MonoBehaviour
 
     /// <summary>
     /// The opponent animator is looked up again here. sarve_master is released 1.1 s after the
-    /// serve motion starts, and the tap at 1661 needs that release.
+    /// serve motion starts, and the toss tap in Update needs that release.
     /// </summary>
     void sarve2()
     {
@@ -1647,7 +1647,7 @@ public class pl_mot : MonoBehaviour
                     tt_main.hit_on = 2;
                     tt_main.tuto_n = true;
                     // Time.timeScale 0 freezes physics and scaled-time Invokes, but Update and
-                    // input keep running. The best-band flick at 1734 is what resumes the game.
+                    // input keep running. The best-band flick in Update resumes the game.
                     Time.timeScale = 0;
                 }
                 else if (score.tutorial == 3)

@@ -34,38 +34,38 @@ public class tuto_s : MonoBehaviour {
 				tt_main.tuto_s.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 				tt_main.ene_ply_idou = 0;
 				tt_main.reset_pe();
-				tt_main.first0 (1f);	// 画面に小黒砦2回戦ツキタチを表示
+				tt_main.first0 (1f);	// 1秒後にサーブからやり直し
 			}
 			else{
 				tt_main.tuto_s.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 				tt_main.ene_ply_idou = 0;
 				score.tutorial = 1;
-				tt_main.reset_pe ();	// PlayerPrefs初期化
-				tt_main.first0 (1f);	// 画面に小黒砦2回戦ツキタチを表示
+				tt_main.reset_pe ();	// ラリーの状態を初期化
+				tt_main.first0 (1f);	// 1秒後にサーブからやり直し
 			}
 		}
-		else if(transform.name == "tuto_s_ok25")	// 小黒砦2回戦?
+		else if(transform.name == "tuto_s_ok25")	// チュートリアル9の説明
 		{
 			tt_main.tuto_s25.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 			score.tutorial = 9;
 		}
-		else if(transform.name == "tuto_s_ok2")	// 小黒砦6回戦
+		else if(transform.name == "tuto_s_ok2")	// チュートリアル10の確認
 		{
 			tt_main.tuto_s2.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 			tt_main.ene_ply_idou = 0;
 			score.tutorial = 11;
-			tt_main.reset_pe ();	// PlayerPrefs初期化
-			tt_main.first0 (1f);	// 画面に小黒砦2回戦ツキタチを表示
+			tt_main.reset_pe ();	// ラリーの状態を初期化
+			tt_main.first0 (1f);	// 1秒後にサーブからやり直し
 		}
-		else if(transform.name == "tuto_s_ok3")	// 小黒砦10回戦
+		else if(transform.name == "tuto_s_ok3")	// チュートリアル11の確認
 		{
 			tt_main.tuto_s3.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 			tt_main.ene_ply_idou = 0;
-			tt_main.reset_pe ();	// PlayerPrefs初期化
-			tt_main.first0 (1f);	// 画面に小黒砦2回戦ツキタチを表示
+			tt_main.reset_pe ();	// ラリーの状態を初期化
+			tt_main.first0 (1f);	// 1秒後にサーブからやり直し
 			tt_main.tuto_pls ();
 		}
-		else if(transform.name == "tuto_s_ok4")	// 小黒砦チュートリアル クリアー表示
+		else if(transform.name == "tuto_s_ok4")	// チュートリアル クリアー表示
 		{
 			tt_main.tuto_s3.SetActive (false);	// 「チュートリアル終了」ウィンドウ非表示
 			tt_main.tuto_s4.SetActive (true);	// チュートリアル クリアー表示
